@@ -319,8 +319,9 @@ class EnemyAI : MonoBehaviour
         {
             ActivateMuzzleFlash();
         }
-        // DontRequireReceiver means no error is raised if the player has no TakeDamage method.
-        playerTarget.SendMessage("TakeDamage", damage, SendMessageOptions.DontRequireReceiver);
+        // SendMessage does not convert, so the int that TakeDamage takes is passed. DontRequireReceiver
+        // means no error is raised if the player has no TakeDamage method.
+        playerTarget.SendMessage("TakeDamage", (int)damage, SendMessageOptions.DontRequireReceiver);
         m_AudioSource.clip = fireSound;
         m_AudioSource.Play();
     }

@@ -39,7 +39,11 @@ public class EnemySpawner : MonoBehaviour {
 
     public void SpawnMultiple(GameObject spawnGameobject, int count)
     {
-
+        System.Random rand = new System.Random();
+        for (int i = 0; i < count; i++)
+        {
+            Spawn(spawnGameobject, rand.Next(0, spawnPoints.Length));
+        }
     }
     IEnumerator DelayedSpawner(GameObject spawnObject)
     {
