@@ -22,6 +22,8 @@ public abstract class GameTest
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
+        (HeistManager.instance, PlayerStatsManager.instance, EXPManager.instance, GameSceneManager.instance) = (null, null, null, null);
+        (HesitGameSetter.instance, GameplayMechanics.instance, Greyman.OffScreenIndicator.instance) = (null, null, null);
         ConsoliAdsPlugin.SSShown = false;
         BleedBehavior.BloodAmount = BleedBehavior.minBloodAmount = 0;
         Console.SetOut(log);
