@@ -23,9 +23,12 @@ public static class Example
         // The heist map's button.
         GameSceneManager.instance.LoadSceneAsync(heistLevel);
         bool loadingShown = false;
-        for (float report = 0; !SceneManager.GetActiveScene().name.StartsWith("mission") && Time.time < 120f; Engine.Frame())
+        float report = 0;
+        while (!SceneManager.GetActiveScene().name.StartsWith("mission") && Time.time < 120f)
         {
-            foreach (PlayerArmoredHealth player in Object.FindObjectsOfType<PlayerArmoredHealth>().Where(p => Time.time >= report))
+            Engine.Frame();
+            PlayerArmoredHealth player = Object.FindObjectsOfType<PlayerArmoredHealth>().FirstOrDefault();
+            if (player && Time.time >= report)
             {
                 report += 1;
                 Console.WriteLine("[" + Time.time.ToString("0") + " s] player health " + player.health.ToString("0") + ", armor " + player.Armor.ToString("0")
