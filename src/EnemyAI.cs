@@ -86,12 +86,12 @@ class EnemyAI : MonoBehaviour
         // shootingRaycastDistance only sets the length of the debug line.
         Ray shootingRay = new Ray(shootingPosition.transform.position, shootingPosition.transform.forward * shootingRaycastDistance);
         Debug.DrawRay(shootingPosition.transform.position, shootingPosition.transform.forward * shootingRaycastDistance, Color.red);
-        // If the ray hits nothing, playerInSight and canShoot keep their values from the previous
-        // frame.
+        // Only a living enemy whose ray hits the Player-tagged collider sees the player and can
+        // shoot; a ray that hits nothing clears both.
         if (Physics.Raycast(shootingRay, out hit))
         {
             Debug.Log("Raycast Hitting");
-            if (hit.transform.tag.Equals("Player"))
+            if (hit.transform.tag.Equals("Player") && !isDead)
             {
                 playerInSight = true;
                 canShoot = true;
@@ -102,6 +102,11 @@ class EnemyAI : MonoBehaviour
                 canShoot = false;
                 DeactivateMuzzleFlash();
             }
+        }
+        else
+        {
+            playerInSight = false;
+            canShoot = false;
         }
         if (canShoot && Time.time >= nextTimeToFire)
         {
@@ -151,6 +156,11 @@ class EnemyAI : MonoBehaviour
             Greyman.OffScreenIndicator.instance.RemoveIndicator(this.gameObject.transform);
             // Update keeps running for 5 s, so the death animation plays before sinking starts.
             Invoke("InitiateDeathProtocol", 5f);
+            return;
+        }
+
+        if (isDead)
+        {
             return;
         }
 

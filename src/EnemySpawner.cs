@@ -9,7 +9,7 @@ public class EnemySpawner : MonoBehaviour {
 
     public Transform[] spawnPoints;
 
-    public int delayBetweenSpawns;
+    public int delayBetweenSpawns = 5;
     public int maxPopulation;
 
     List<GameObject> Population = new List<GameObject>();
@@ -18,10 +18,6 @@ public class EnemySpawner : MonoBehaviour {
     {
         // Only the swat prefab is spawned; cop is never passed here.
         StartCoroutine(DelayedSpawner(swat));
-
-        // This overrides the inspector value, but only after the first wait of the coroutine
-        // begins, so every spawn waits 5 seconds.
-        delayBetweenSpawns = 5;
     }
     
 	
@@ -53,8 +49,7 @@ public class EnemySpawner : MonoBehaviour {
         while (true)
         {
             int pointIndex = rand.Next(0, spawnPoints.Length);
-            // The check uses <=, so the population can reach maxPopulation + 1.
-            if (Population.Count <= maxPopulation)
+            if (Population.Count < maxPopulation)
             {
                 yield return new WaitForSeconds(delayBetweenSpawns);
                 Spawn(spawnObject, pointIndex);

@@ -87,8 +87,11 @@ internal class LandingScreenPlayerStats : MonoBehaviour
 
 
             // Example: 150 of 600 XP fills a quarter of the ring.
-            currentLevelProgress = (float)EXPManager.instance.CurrentXP / EXPManager.instance.LevelUpXP;
-            XPCircle.fillAmount = currentLevelProgress;
+            if (EXPManager.instance)
+            {
+                currentLevelProgress = (float)EXPManager.instance.CurrentXP / EXPManager.instance.LevelUpXP;
+                XPCircle.fillAmount = currentLevelProgress;
+            }
         }
     }
 

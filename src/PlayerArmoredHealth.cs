@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Health and armor regenerate each frame up to their starting values, and armor absorbs hits
-/// before health does.
+/// While the player lives, health and armor regenerate each frame up to their starting values,
+/// and armor absorbs hits before health does.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 class PlayerArmoredHealth : HealthScript
@@ -33,6 +33,11 @@ class PlayerArmoredHealth : HealthScript
 
     private void Update()
     {
+        if (isDead)
+        {
+            return;
+        }
+
         // This replaces the serialized recoverSpeed every frame, so regeneration is always 5
         // points per second.
         recoverSpeed = 5f;

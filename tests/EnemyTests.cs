@@ -47,6 +47,15 @@ public class EnemyTests : GameTest
         Assert.Contains("swat(Clone) plays swatFire", Log);
         Engine.Run(1);
         Assert.InRange(Count("Shooting"), 12, 16);
+        int shots = Count("Shooting");
+        player.GetComponent<CapsuleCollider>().enabled = false;
+        Engine.Run(1);
+        Assert.Equal(shots, Count("Shooting"));
+        enemy.TakeDamage(100);
+        Engine.Frame();
+        player.GetComponent<CapsuleCollider>().enabled = true;
+        Engine.Run(1);
+        Assert.Equal(shots, Count("Shooting"));
     }
 
     [Theory]
@@ -112,6 +121,7 @@ public class EnemyTests : GameTest
         Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
         Engine.Frame();
         Assert.False(enemy.GetComponent<CapsuleCollider>().enabled);
+        Assert.Equal(EnemyBehavior.DEAD, enemy.enemyState);
         Engine.Run(4.8f);
         Assert.True(enemy.AIActive);
         Engine.Run(1.2f);
@@ -144,11 +154,21 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void SpawnerStopsOncePopulationIsAboveMaxPopulation()
+    public void SpawnerWaitsItsOwnDelayAndStopsAtMaxPopulation()
     {
         Heist(false);
-        Find<EnemySpawner>().maxPopulation = 0;
+        EnemySpawner level = Find<EnemySpawner>();
+        EnemySpawner spawner = Example.Add<EnemySpawner>("Spawner", s =>
+        {
+            s.swat = level.swat;
+            s.spawnPoints = level.spawnPoints;
+            s.delayBetweenSpawns = 1;
+            s.maxPopulation = 2;
+        });
+        spawner.StartSpawner();
+        Engine.Run(6.1f);
+        Assert.Single(Population(spawner));
         Engine.Run(30);
-        Assert.Single(Object.FindObjectsOfType<EnemyAI>());
+        Assert.Equal(2, Population(spawner).Count);
     }
 }
