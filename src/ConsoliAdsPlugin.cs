@@ -1,5 +1,5 @@
 using UnityEngine;
-using UnityEndScene = UnityEngine.SceneManagement.SceneManager;
+using UnityEngine.SceneManagement;
 
 public class ConsoliAdsPlugin : MonoBehaviour
 {
@@ -10,21 +10,21 @@ public class ConsoliAdsPlugin : MonoBehaviour
 	public static bool SSShown = false;
     void Start()
     {
-		Debug.Log("--------------In Scene: "+UnityEndScene.GetActiveScene().name);
-		if(UnityEndScene.GetActiveScene().name.Equals("mainMenu"))
+		Debug.Log("--------------In Scene: "+SceneManager.GetActiveScene().name);
+		if(SceneManager.GetActiveScene().name.Equals("mainMenu"))
 		{	
-			Debug.Log("Showing Adsss in: "+UnityEndScene.GetActiveScene().name);
+			Debug.Log("Showing Adsss in: "+SceneManager.GetActiveScene().name);
 		}
 
-		if(UnityEndScene.GetActiveScene().name.Equals("characterSelection"))
+		if(SceneManager.GetActiveScene().name.Equals("characterSelection"))
 		{	
-			Debug.Log("Showing Adsss in: "+UnityEndScene.GetActiveScene().name);
+			Debug.Log("Showing Adsss in: "+SceneManager.GetActiveScene().name);
 		}
 
-		if(UnityEndScene.GetActiveScene().name.Equals("safeHouse"))
+		if(SceneManager.GetActiveScene().name.Equals("safeHouse"))
 		{
 			
-			Debug.Log("Showing Adsss in: "+UnityEndScene.GetActiveScene().name);
+			Debug.Log("Showing Adsss in: "+SceneManager.GetActiveScene().name);
 			if(!SSShown)
 			{
 				// The ConsoliAds placement index is 0 here and 1 for the mission result scenes.
@@ -33,19 +33,19 @@ public class ConsoliAdsPlugin : MonoBehaviour
 			}
 		}
 
-		if(UnityEndScene.GetActiveScene().name.Equals("heistMap"))
+		if(SceneManager.GetActiveScene().name.Equals("heistMap"))
 		{	
-			Debug.Log("Showing Adsss in: "+UnityEndScene.GetActiveScene().name);
+			Debug.Log("Showing Adsss in: "+SceneManager.GetActiveScene().name);
 		}
 
 		// The result scenes show an interstitial every time they load. The other scenes only log.
-		if(UnityEndScene.GetActiveScene().name.Equals("missionComplete"))
+		if(SceneManager.GetActiveScene().name.Equals("missionComplete"))
 		{
-			Debug.Log("Showing Adsss in: "+UnityEndScene.GetActiveScene().name);
+			Debug.Log("Showing Adsss in: "+SceneManager.GetActiveScene().name);
 			ConsoliAds.Instance.ShowInterstitial(1);
 		}
 
-		if(UnityEndScene.GetActiveScene().name.Equals("missionFailed"))
+		if(SceneManager.GetActiveScene().name.Equals("missionFailed"))
 		{	
 			ConsoliAds.Instance.ShowInterstitial(1);
 		}
