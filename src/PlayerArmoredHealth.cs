@@ -89,8 +89,7 @@ class PlayerArmoredHealth : HealthScript
         {
             health = 0;
             isDead = true;
-            //Die
-            GameSpecificCode();
+            Die();
         }
 
         BleedBehavior.minBloodAmount = maxBloodIndication * (maxHealth - health) / maxHealth;
@@ -123,7 +122,7 @@ class PlayerArmoredHealth : HealthScript
         }
     }
 
-    void GameSpecificCode()
+    void Die()
     {
         GameplayMechanics.instance.PlayerDeath();
         EnemyAI[] enemies = FindObjectsOfType<EnemyAI>();
