@@ -51,14 +51,14 @@ public class CivilianAI : MonoBehaviour {
 
                 // A new Random per call is seeded from the clock, so civilians frightened in the
                 // same frame may pick the same point.
-                System.Random m_rand = new System.Random();
+                System.Random rand = new System.Random();
 
-                int pointIndex = m_rand.Next(0, randomEscapePoints.Length);
+                int pointIndex = rand.Next(0, randomEscapePoints.Length);
                 m_agent.SetDestination(randomEscapePoints[pointIndex].transform.position);
 
                 // Delay is a whole number of 0, 1 or 2 seconds, because the upper bound is
                 // exclusive.
-                Invoke("Speak", m_rand.Next(0, 3));
+                Invoke("Speak", rand.Next(0, 3));
             }
             // Eases toward speed 5; with smoothing 2 at 60 fps each frame closes about 3% of the
             // remaining gap.
@@ -72,9 +72,9 @@ public class CivilianAI : MonoBehaviour {
     public void Speak()
     {
         Debug.Log("Speaking");
-        System.Random m_rand = new System.Random();
+        System.Random rand = new System.Random();
 
-        int pointIndex = m_rand.Next(0, afraidSounds.Length);
+        int pointIndex = rand.Next(0, afraidSounds.Length);
         m_AudioSource.clip = afraidSounds[pointIndex];
         m_AudioSource.Play();
 
