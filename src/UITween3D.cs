@@ -19,15 +19,13 @@ public class UITween3D : MonoBehaviour {
     /// <summary>
     /// Disables a given game object with a given delay
     /// </summary>
-    /// <param name="gameObject"></param>
+    /// <param name="target"></param>
     /// <param name="delay"></param>
     /// <returns></returns>
-    private IEnumerator DisableGameObjectAfterDelay(GameObject gameObject, float delay)
+    private IEnumerator DisableGameObjectAfterDelay(GameObject target, float delay)
     {
         yield return new WaitForSeconds(delay);
-        // The parameter hides the inherited gameObject, so the passed object is disabled, not this
-        // one.
-        gameObject.SetActive(false);
+        target.SetActive(false);
     }
     #endregion
 }
