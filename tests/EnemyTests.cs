@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 public class EnemyTests : GameTest
 {
     [Fact]
-    public void J1_EnemyRunsAtThePlayerAndTurnsToFaceItInsideWalkingDistance()
+    public void EnemyRunsAtThePlayerAndTurnsToFaceItInsideWalkingDistance()
     {
         Heist();
         EnemyAI far = Enemy(20), near = Enemy(-3);
@@ -37,7 +37,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void J2_EnemyShootsThePlayerInSightAtMostFireRateTimesASecond()
+    public void EnemyShootsThePlayerInSightAtMostFireRateTimesASecond()
     {
         PlayerArmoredHealth player = Heist();
         EnemyAI enemy = Enemy(10);
@@ -63,7 +63,7 @@ public class EnemyTests : GameTest
     [InlineData(Difficulty.Medium, 80, 5f)]
     [InlineData(Difficulty.Hard, 100, 5f)]
     [InlineData(Difficulty.Brutal, 120, 7f)]
-    public void J3_DifficultySetsEnemyHealthAndDamage(Difficulty difficulty, int health, float damage)
+    public void DifficultySetsEnemyHealthAndDamage(Difficulty difficulty, int health, float damage)
     {
         Heist();
         HeistManager.instance.currentHeist.difficulty = difficulty;
@@ -84,7 +84,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void J4_HitsPlayAlternatingReactionsAndAreCountedAndSaved()
+    public void HitsPlayAlternatingReactionsAndAreCountedAndSaved()
     {
         Heist();
         EnemyAI enemy = Enemy(50);
@@ -104,7 +104,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void J5_DeadEnemyIsCountedLeavesThePopulationSinksAndIsDestroyed()
+    public void DeadEnemyIsCountedLeavesThePopulationSinksAndIsDestroyed()
     {
         Heist(false);
         EnemySpawner spawner = Find<EnemySpawner>();
@@ -135,7 +135,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void J6_SpawnerSpawnsSwatsEveryFiveSecondsAndKeepsThePopulation()
+    public void SpawnerSpawnsSwatsEveryFiveSecondsAndKeepsThePopulation()
     {
         Heist(false);
         EnemySpawner spawner = Find<EnemySpawner>();

@@ -9,7 +9,7 @@ using Xunit;
 public class LevelTests : GameTest
 {
     [Fact]
-    public void J7_FrightenedCivilianRunsToAnEscapePointCriesAndIsRemoved()
+    public void FrightenedCivilianRunsToAnEscapePointCriesAndIsRemoved()
     {
         Heist(false);
         CivilianAI civilian = Find<CivilianAI>();
@@ -26,7 +26,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_ArmorTakesHitsBeforeHealthBothRegenerateToTheirStartAndBarsAndBloodFollow()
+    public void ArmorTakesHitsBeforeHealthBothRegenerateToTheirStartAndBarsAndBloodFollow()
     {
         PlayerArmoredHealth player = Heist(false);
         player.TakeDamage(30);
@@ -50,7 +50,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_PlayerDeathStopsEveryEnemyAndRunsTheDeathRoutine()
+    public void PlayerDeathStopsEveryEnemyAndRunsTheDeathRoutine()
     {
         PlayerArmoredHealth player = Heist();
         EnemyAI enemy = Enemy(50);
@@ -66,7 +66,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_PauseStopsGameTimeAndShowsThePanelResumeUndoesBoth()
+    public void PauseStopsGameTimeAndShowsThePanelResumeUndoesBoth()
     {
         Heist();
         GameplayMechanics mechanics = GameplayMechanics.instance;
@@ -84,7 +84,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_HeistCompleteFadesShowsLoadingAndLoadsMissionComplete()
+    public void HeistCompleteFadesShowsLoadingAndLoadsMissionComplete()
     {
         Heist();
         HesitGameSetter setter = HesitGameSetter.instance;

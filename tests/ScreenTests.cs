@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 public class ScreenTests : GameTest
 {
     [Fact]
-    public void J11_SafeHouseShowsPlacement0OnceResultScenesShowPlacement1EveryTimeOthersOnlyLog()
+    public void SafeHouseShowsPlacement0OnceResultScenesShowPlacement1EveryTimeOthersOnlyLog()
     {
         Example.Load("safeHouse");
         Example.Load("safeHouse");
@@ -22,7 +22,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J12_LandingScreenShowsTheSavedStatsAndRaisesAttemptsToCompletes()
+    public void LandingScreenShowsTheSavedStatsAndRaisesAttemptsToCompletes()
     {
         Example.Load("safeHouse");
         PlayerPrefs.SetInt("Selected_Character", 1);
@@ -56,7 +56,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J13_MoreAppsOpensTheStoreAddress()
+    public void MoreAppsOpensTheStoreAddress()
     {
         Example.Load("safeHouse");
         Find<LandingScreenPlayerStats>().MoreApps();
@@ -64,7 +64,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J14_BackgroundMusicPlaysARandomClipOrLogsRedWithNone()
+    public void BackgroundMusicPlaysARandomClipOrLogsRedWithNone()
     {
         Example.Load("safeHouse");
         Assert.Matches("BGMusic plays theme[123]", Log);
@@ -87,7 +87,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J15_OnlyTheTweenAtTheIndexIsEnabledAndPlaysAndResetGoesBackToTheFirst()
+    public void OnlyTheTweenAtTheIndexIsEnabledAndPlaysAndResetGoesBackToTheFirst()
     {
         ActivateAnotherTweener tweens = Tweens();
         tweens.EnableRotationalTweenOnIndex(1);
@@ -110,7 +110,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J16_ChosenTweenersArePlayedForwardResetAndReenabledOnDisable()
+    public void ChosenTweenersArePlayedForwardResetAndReenabledOnDisable()
     {
         ResetUITweeners panel = Example.Add<ResetUITweeners>("Panel", r => r.resetScaleTweeners = true);
         var child = new GameObject("Child");
@@ -131,7 +131,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J17_MainPanelIsHiddenAfterTheDelayUnlessThisObjectIsDeactivatedFirst()
+    public void MainPanelIsHiddenAfterTheDelayUnlessThisObjectIsDeactivatedFirst()
     {
         UITween3D hides = Example.Add<UITween3D>("Hides", t => t.mainPanel = new GameObject("Panel"));
         UITween3D deactivated = Example.Add<UITween3D>("Deactivated", t => t.mainPanel = new GameObject("Kept"));
@@ -146,7 +146,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J18_EnemyGetsItsIndicatorOnceWhenVisibleAndRemovesItsOwn()
+    public void EnemyGetsItsIndicatorOnceWhenVisibleAndRemovesItsOwn()
     {
         Heist(false);
         EnemyAI enemy = Enemy(50);
@@ -160,7 +160,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J19_WhatWasSavedIsWhatTheNextRunsLandingScreenShows()
+    public void WhatWasSavedIsWhatTheNextRunsLandingScreenShows()
     {
         Example.Load("safeHouse");
         PlayerStatsManager.instance.playerStats.offShoreAccount = 1234;
@@ -171,7 +171,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J20_ObjectiveAtAnIndexNamesLocationAmountAndTarget()
+    public void ObjectiveAtAnIndexNamesLocationAmountAndTarget()
     {
         for (int i = 0; i < HeistsObjectivesDataSet.prefixes.Length; i++)
         {
