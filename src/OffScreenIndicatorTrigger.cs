@@ -10,7 +10,7 @@ public class OffScreenIndicatorTrigger : MonoBehaviour
         Debug.Log("*********** ADDDIIINGGGN INDICATOR on:" + transform.parent.name + " *****************");
         if (Greyman.OffScreenIndicator.instance)
         {
-            Greyman.OffScreenIndicator.instance.AddIndicator(transform.parent.transform, IndicatorID);
+            Greyman.OffScreenIndicator.instance.AddIndicator(transform.parent, IndicatorID);
         }
         // Only this component is destroyed, so the add runs once, even when no indicator manager
         // exists.
